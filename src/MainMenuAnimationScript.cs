@@ -1,0 +1,62 @@
+using UnityEngine;
+
+public class MainMenuAnimationScript : MonoBehaviour {
+	public GameObject img1;
+	public GameObject img2;
+	public GameObject img3;
+	public GameObject img4;
+	
+	int currentImg;
+
+
+	// Use this for initialization
+	void Start () {
+
+
+        Time.timeScale = 1;
+		currentImg=1;
+		// Changes background image every 6 seconds, starting at once.
+		InvokeRepeating("playAnimation",0,6);
+
+	}
+	/// <summary>
+	/// invoke repeatedly so that next images are playing in background
+	/// </summary>
+	void playAnimation()
+	{
+		HideAll();
+		if(currentImg==1)
+		{
+			img1.SetActive(true);
+		}
+		else if(currentImg==2)
+		{
+			img2.SetActive(true);
+		}
+		else if(currentImg==3)
+		{
+			img3.SetActive(true);
+		}
+		else if(currentImg==4)
+		{
+			img4.SetActive(true);
+		}
+		// Cycles 1 to 4 then wraps back to 1.
+		currentImg++;
+		if(currentImg > 4)
+		{
+			currentImg = 1;
+		}
+	}
+	/// <summary>
+	/// called in this script only
+	/// </summary>
+	void HideAll()
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
