@@ -273,6 +273,7 @@ public class BusSelectionScriptNew : MonoBehaviour
         else if (currentBus == 9)
         {
             HideAllBuses();
+            Bus8.transform.position = position.transform.position;
             Bus8.SetActive(true);
         }
         else if (currentBus == 10)

@@ -41,6 +41,7 @@ public class GameplayScript : MonoBehaviour {
 	}
 	void Start () {
 		StuntFinalPosition.fail=false;
+		ColliderForGameOver.fail=false;
 		currentBus= PlayerPrefs.GetInt("SelectedBus",1);
 		isGameStarted=false;
 		isGameComplete=false;
