@@ -150,41 +150,35 @@ public static class Scenes
 		Add<Collider>("Player", bus.transform).tag = "Player";
 		GameObject[] doors = { Animated("Door", bus.transform) };
 		GameObject plusPoint = Obj("PlusPoint", null, false);
+		Text pointsText = Add<Text>("PlusPointText", plusPoint.transform), xpText = Add<Text>("XP");
+		Add<Collider>("PassengerEnd").gameObject.AddComponent<PassengerEndPosition>();
 
 		ParkingPositionScript pickup = Add<ParkingPositionScript>("ParkingPosition");
 		pickup.transform.position = new Vector3(0, 0, 10);
-		Obj("Marker", pickup.transform);
-		pickup.parkingImage = Add<Image>("ParkingImage", null, false);
-		pickup.parkingImage.fillAmount = 0;
-		pickup.MainCamera = mainCamera;
-		pickup.ParkingCamera = parkingCamera;
-		pickup.Buses = new[] { bus };
-		pickup.busanim = doors;
+		FinalPositionScript dropOff = Add<FinalPositionScript>("Bus1FinalPosition", null, false);
+		dropOff.transform.position = new Vector3(0, 0, 60);
+		foreach (MonoBehaviour spot in new MonoBehaviour[] { pickup, dropOff })
+		{
+			Obj("Marker", spot.transform);
+			Image fill = Add<Image>(spot.name + "Fill", null, false);
+			fill.fillAmount = 0;
+			Wire(spot, "parkingImage", fill);
+			Wire(spot, "MainCamera", mainCamera);
+			Wire(spot, "ParkingCamera", parkingCamera);
+			Wire(spot, "Buses", new[] { bus });
+			Wire(spot, "busanim", doors);
+			Wire(spot, "PlusPoint", plusPoint);
+			Wire(spot, "pluspointText", pointsText);
+			Wire(spot, "xpText", xpText);
+		}
 		pickup.Characters = Passengers("Characters", pickup.transform, 3, true);
 		Passengers("Characters1", pickup.transform, 6, true);
 		pickup.OpenGateButton = Obj("OpenGate", null, false);
-		pickup.PlusPoint = plusPoint;
-		pickup.pluspointText = Add<Text>("PlusPointText", plusPoint.transform);
-		pickup.xpText = Add<Text>("XP");
-		Add<Collider>("PassengerEnd").gameObject.AddComponent<PassengerEndPosition>();
-
-		FinalPositionScript dropOff = Add<FinalPositionScript>("Bus1FinalPosition", null, false);
-		Wire(pickup, "bus1FinalPosition", dropOff.gameObject);
+		pickup.bus1FinalPosition = dropOff.gameObject;
 		for (int i = 2; i <= 5; i++)
 			Wire(pickup, "bus" + i + "FinalPosition", Obj("Bus" + i + "FinalPosition", null, false));
-		dropOff.transform.position = new Vector3(0, 0, 60);
-		Obj("Marker", dropOff.transform);
-		dropOff.parkingImage = Add<Image>("DropOffImage", null, false);
-		dropOff.parkingImage.fillAmount = 0;
-		dropOff.MainCamera = mainCamera;
-		dropOff.ParkingCamera = parkingCamera;
-		dropOff.Buses = pickup.Buses;
-		dropOff.busanim = doors;
 		dropOff.Characters = Passengers("Characters", dropOff.transform, 6, false);
 		dropOff.warehouse = Obj("Warehouse", null, false);
-		dropOff.PlusPoint = plusPoint;
-		dropOff.pluspointText = pickup.pluspointText;
-		dropOff.xpText = pickup.xpText;
 		for (int i = 1; i <= 2; i++)
 		{
 			Transform sitting = Obj("Sitting" + i, bus.transform).transform;

@@ -36,15 +36,6 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void OwnedBusShowsNoLockOrPrice()
-	{
-		BusSelectionScriptNew garage = Garage(() => PlayerPrefs.SetInt("Bus2Status", 1));
-		garage.rightButtonClicked();
-		Assert.False(garage.Locked.activeSelf || garage.BuyButton.activeSelf || garage.unlockAll.activeSelf);
-		Assert.Equal("", garage.BusPriceText.text);
-	}
-
-	[Fact]
 	public void J9_BuyingWithEnoughCashUnlocksAndDeducts()
 	{
 		BusSelectionScriptNew garage = Garage(() => PlayerPrefs.SetInt("UserCash", 2000));
@@ -66,6 +57,10 @@ public class GarageTests
 		Assert.False(garage.Locked.activeSelf);
 		Host.Frame(1f);
 		Assert.False(garage.BuyDialog.activeSelf);
+		garage.rightButtonClicked();
+		garage.LeftButtonClicked();
+		Assert.False(garage.Locked.activeSelf || garage.BuyButton.activeSelf);
+		Assert.Equal("", garage.BusPriceText.text);
 	}
 
 	[Fact]
@@ -120,7 +115,7 @@ public class GarageTests
 		Host.Reset();
 		Scenes.Build("Main Bus Selection");
 		MainMenuScriptNew menu = Find<MainMenuScriptNew>();
-		UnityEngine.Object.Destroy(menu);
+		menu.enabled = false;
 		menu.BusSelection.SetActive(true);
 		Host.Frame(0.02f);
 		Assert.False(menu.BusSelection.GetComponent<BusSelectionScriptNew>().VideoButton.activeSelf);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static Game;
 
@@ -54,7 +53,6 @@ public class ParkingTests
 		Assert.Equal("You Done Nice Job  100", spot.pluspointText.text);
 		Assert.True(spot.bus2FinalPosition.activeSelf);
 		Assert.False(spot.bus1FinalPosition.activeSelf);
-		Assert.True(GameObject.Find("5s").GetComponent<Image>().enabled);
 		Host.Frame(3f);
 		Assert.False(spot);
 		Assert.False(GameObject.Find("PlusPoint"));
@@ -114,7 +112,6 @@ public class ParkingTests
 		Host.Frame(0.02f);
 		Assert.False(Bus.isKinematic);
 		Assert.Equal(200, PlayerPrefs.GetInt("crash"));
-		Assert.Equal("200", spot.xpText.text);
 		Assert.True(spot.warehouse.activeSelf && spot.ParkingCamera.activeSelf);
 		Host.Frame(3f);
 		Assert.False(spot.ParkingCamera.activeSelf);

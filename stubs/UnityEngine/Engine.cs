@@ -110,8 +110,8 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
+		/// <summary>No sound device here: playing does nothing.</summary>
+		public void Play() { }
 	}
 
 	public class Animator : Behaviour

@@ -31,12 +31,6 @@ namespace UnityEngine
 		{
 			if (!obj)
 				return;
-			if (obj is Component c)
-			{
-				c.destroyed = true;
-				c.gameObject.components.Remove(c);
-				return;
-			}
 			GameObject go = (GameObject)obj;
 			go.transform.parent = null;
 			foreach (GameObject o in go.Tree().ToList())
