@@ -27,7 +27,7 @@ namespace UnityEngine
 		{
 			hitInfo = default;
 			float best = float.PositiveInfinity;
-			foreach (Collider c in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<Collider>())
+			foreach (Collider c in Host.Active<Collider>())
 			{
 				Num.Vector3 min = c.transform.position + c.center - c.size * 0.5f, max = min + (Num.Vector3)c.size;
 				Num.Vector3 o = ray.origin, d = ray.direction;
@@ -68,7 +68,7 @@ namespace UnityEngine
 		public int pixelWidth = 1920, pixelHeight = 1080;
 
 		/// <summary>The enabled camera on an active object tagged "MainCamera".</summary>
-		public static Camera main => Host.objects.Where(o => o.activeInHierarchy && o.tag == "MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
+		public static Camera main => Host.Active<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
 
 		/// <summary>A perspective ray from the camera through a pixel, (0, 0) at the bottom left.</summary>
 		public Ray ScreenPointToRay(Vector3 position)

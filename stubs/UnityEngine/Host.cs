@@ -49,6 +49,12 @@ namespace UnityEngine
 			invocations.Clear();
 		}
 
+		/// <summary>The components of type T on objects active in the hierarchy.</summary>
+		internal static IEnumerable<T> Active<T>()
+		{
+			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
+		}
+
 		internal static void Schedule(MonoBehaviour target, string method, float delay, float repeat)
 		{
 			invocations.Add(new Invocation { target = target, method = method, due = Time.time + delay, repeat = repeat });
