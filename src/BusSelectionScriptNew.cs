@@ -90,13 +90,13 @@ public class BusSelectionScriptNew : MonoBehaviour
 
     /// <summary>
     /// This runs every frame, so the arrows are set again on the next frame after any other code
-    /// hides them.
+    /// hides them, except while a buy or cash dialog has the garage buttons hidden.
     /// </summary>
     void Update()
     {
         #region HideAndShowButtons
 
-        if (currentBus == 1)
+        if (currentBus == 1 || !mainMenu.activeSelf)
         {
             leftButton.SetActive(false);
         }
@@ -105,7 +105,7 @@ public class BusSelectionScriptNew : MonoBehaviour
             leftButton.SetActive(true);
         }
 
-        if (currentBus == 10)
+        if (currentBus == 10 || !mainMenu.activeSelf)
         {
             rightButton.SetActive(false);
         }

@@ -311,6 +311,8 @@ public class GameplayScript : MonoBehaviour {
             case ShowResult.Finished:
                 Debug.Log("The ad was successfully shown.");
                 Time.timeScale = 1f;
+                // A level failed at time-up gets its full time back, or Update would fail it again.
+                if (currentTime <= 0) currentTime = LevelTime;
                 isGameStarted = true;
                 isGameComplete = false;
                 ShowGameButtons();

@@ -132,7 +132,6 @@ public class MainMenuScriptNew : MonoBehaviour {
         GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
         // Marks rated so the start-up dialog never shows again.
         PlayerPrefs.SetInt("AlreadyRated",1);
-		RateUsDialog.SetActive(false);
 		Objanim.SetBool("Show",false);
 		Objanim.SetBool("Close",true);
 		MainMenuButtons.SetActive(true);

@@ -190,8 +190,9 @@ public class GameplayTests
 	[Fact]
 	public void J22_AFinishedVideoResumesPlay()
 	{
-		GameplayScript game = Level();
-		game.GameFailforAdsCalling();
+		GameplayScript game = Level(setup: () => GameplayScript.isTime = true);
+		Host.Frame(121f);
+		Host.Frame(0.02f);
 		Host.Frame(2f);
 		Advertisement.Initialize("test", true);
 		Advertisement.viewerResult = ShowResult.Skipped;
@@ -203,6 +204,10 @@ public class GameplayTests
 		Assert.True(GameplayScript.isGameStarted);
 		Assert.False(GameplayScript.isGameComplete);
 		Assert.True(game.GameButtons[0].activeSelf);
+		Host.Frame(1f);
+		Assert.False(GameplayScript.isGameComplete);
+		Assert.Equal("1 : 59", game.TimeText.text);
+		GameplayScript.isTime = false;
 	}
 
 	[Fact]

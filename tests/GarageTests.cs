@@ -43,6 +43,8 @@ public class GarageTests
 		garage.BuyButtonClicked();
 		Assert.True(garage.BuyDialog.activeSelf);
 		Assert.False(garage.mainMenu.activeSelf);
+		Host.Frame(0.02f);
+		Assert.False(garage.leftButton.activeSelf || garage.rightButton.activeSelf);
 		garage.NoButtonClickedBuyDialog();
 		Assert.True(garage.mainMenu.activeSelf);
 		Host.Frame(1f);
