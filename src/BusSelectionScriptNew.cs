@@ -42,7 +42,7 @@ public class BusSelectionScriptNew : MonoBehaviour
     void Awake()
     {
         // Resources.Load only finds assets placed under a Resources folder.
-        GameObject valuesObject = Instantiate(Resources.Load("Garage", typeof(GameObject))) as GameObject;
+        Instantiate(Resources.Load("Garage", typeof(GameObject)));
         cashText.text = " " + PlayerPrefs.GetInt("UserCash");
         music = GameObject.FindGameObjectWithTag("Music");
     }

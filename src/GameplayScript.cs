@@ -32,11 +32,11 @@ public class GameplayScript : MonoBehaviour {
 	{
 		// Loads the shared environment; a mode from 1 to 10 also loads its matching stunt prefab,
 		// other values load only the shared one.
-		GameObject mam=(GameObject)Instantiate(Resources.Load("Multi Game Env", typeof(GameObject))) as GameObject;
+		Instantiate(Resources.Load("Multi Game Env", typeof(GameObject)));
 		int env_no=ChallengeStartScript.modeno;
 		if((env_no>=1)&&(env_no<=10))
 		{
-			GameObject ee=(GameObject)Instantiate(Resources.Load("Parker Stunts"+env_no, typeof(GameObject))) as GameObject;
+			Instantiate(Resources.Load("Parker Stunts"+env_no, typeof(GameObject)));
 		}
 	}
 	void Start () {

@@ -14,9 +14,7 @@ public class LevelSelectionScript : MonoBehaviour {
     private int lvl;
 	void Start () {
         Time.timeScale = 1f;
-        int punch=PlayerPrefs.GetInt("CurrentLevel");
         // Level selection: locks levels past totalLevels and shows earned stars for unlocked ones.
-        int stars=PlayerPrefs.GetInt("level"+punch+"stars");
         int lvlCount=PlayerPrefs.GetInt("totalLevels",1);
 		// Relocks all ten first, so locks needs at least ten entries; only the first totalLevels
 		// are then unlocked.

@@ -6,7 +6,6 @@ public class LevelSelectionScriptScroll : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Time.timeScale=1;
-		int lvlCount=PlayerPrefs.GetInt("totalLevels",1);
 	}
 	
 	/// <summary>
