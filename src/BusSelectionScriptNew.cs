@@ -301,8 +301,8 @@ public class BusSelectionScriptNew : MonoBehaviour
 
         if (busNumber != 1)
         {
-            int statuss = PlayerPrefs.GetInt("Bus" + busNumber + "Status");
-            if (statuss == 0)
+            int status = PlayerPrefs.GetInt("Bus" + busNumber + "Status");
+            if (status == 0)
             {
 
                 Locked.SetActive(true);
@@ -311,7 +311,7 @@ public class BusSelectionScriptNew : MonoBehaviour
                 // For example, bus 3 shows busPrices[1] followed by "XP".
                 BusPriceText.text = busPrices[busNumber - 2] + "XP";
             }
-            else if (statuss == 1)
+            else if (status == 1)
             {
                 HideLockAndResetPriceAfterInApp();
             }

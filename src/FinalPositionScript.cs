@@ -63,13 +63,13 @@ public class FinalPositionScript : MonoBehaviour {
 		GameObject.Find("5s").GetComponent<Image>().enabled = true;
 		GameObject.Find("1s").GetComponent<Image>().enabled = false;
 		// Adds 100 to the stored "crash" points, e.g. 250 becomes 350, and shows both values.
-		int x = PlayerPrefs.GetInt("crash");
-		int y = 100;
-		x = x + y;
-		PlayerPrefs.SetInt("crash", x);
+		int crashpoints = PlayerPrefs.GetInt("crash");
+		int bonus = 100;
+		crashpoints = crashpoints + bonus;
+		PlayerPrefs.SetInt("crash", crashpoints);
 		PlusPoint.SetActive(true);
-		pluspointText.text = "You Done Nice Job  "+ y;
-		xpText.text = "" + x;
+		pluspointText.text = "You Done Nice Job  "+ bonus;
+		xpText.text = "" + crashpoints;
 		// After 3 seconds the cameras switch back and this spot is destroyed.
 		Invoke("pluspoint", 3f);
 		

@@ -66,19 +66,19 @@ public class GameplayScript : MonoBehaviour {
 		}
 		// Controls default to 1; each mode hides the buttons it does not use, so GameButtons needs
 		// at least 12 entries.
-		int tilt=PlayerPrefs.GetInt("Controls",1);
-		if(tilt==1)
+		int controls=PlayerPrefs.GetInt("Controls",1);
+		if(controls==1)
 		{
 			GameButtons[2].SetActive(false);
             GameButtons[11].SetActive(false);
 		}
-		else if(tilt==2)
+		else if(controls==2)
 		{
 			GameButtons[1].SetActive(false);
 			GameButtons[0].SetActive(false);
 			GameButtons[11].SetActive(false);
 		}
-        else if (tilt == 3)
+        else if (controls == 3)
         {
             GameButtons[1].SetActive(false);
             GameButtons[0].SetActive(false);

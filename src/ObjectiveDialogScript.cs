@@ -50,8 +50,8 @@ public class ObjectiveDialogScript : MonoBehaviour {
 		 skipButton.SetActive(true);
 		 // Defaults to 0 here, unlike the gameplay script's default of 1, so an unset value falls
 		 // into the tilt branch.
-		 int tilt=PlayerPrefs.GetInt("Controls");
-		 if(tilt==1)
+		 int controls=PlayerPrefs.GetInt("Controls");
+		 if(controls==1)
 		{
 			Steering.SetActive(false);
 			LeftButton.SetActive(true);
@@ -59,7 +59,7 @@ public class ObjectiveDialogScript : MonoBehaviour {
              down.SetActive(true);
 			this.tilt.SetActive(false);
 		}
-		else if(tilt==2)
+		else if(controls==2)
 		{
 			LeftButton.SetActive(false);
 			RightButton.SetActive(false);

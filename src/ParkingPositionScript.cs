@@ -96,11 +96,11 @@ public class ParkingPositionScript : MonoBehaviour {
 			
 			// Adds 100 points to the level's crash score, paid as cash on fail or complete.
 			int crashpoints=PlayerPrefs.GetInt("crash");
-			int temp=100;
-			crashpoints=crashpoints+temp;
+			int bonus=100;
+			crashpoints=crashpoints+bonus;
 			PlayerPrefs.SetInt("crash",crashpoints);
 			PlusPoint.SetActive(true);
-			pluspointText.text="You Done Nice Job  "+temp;
+			pluspointText.text="You Done Nice Job  "+bonus;
 			xpText.text=""+crashpoints;
 			Invoke ("pluspoint",3);
 			
