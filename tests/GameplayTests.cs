@@ -10,7 +10,7 @@ public class GameplayTests
 	static bool ImageOn(string name) => GameObject.Find(name).GetComponent<Image>().enabled;
 
 	[Fact]
-	public void J17_LevelStartLoadsTheEnvironmentAndResetsTheLevel()
+	public void LevelStartLoadsTheEnvironmentAndResetsTheLevel()
 	{
 		Load("GamePlay", () =>
 		{
@@ -30,7 +30,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J18_ObjectivePausesAndOkStartsTheLevelWithTheChosenControls()
+	public void ObjectivePausesAndOkStartsTheLevelWithTheChosenControls()
 	{
 		Load("GamePlay", () => PlayerPrefs.SetInt("Controls", 2));
 		ObjectiveDialogScript objective = Find<ObjectiveDialogScript>();
@@ -75,7 +75,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J19_TimeTrialCountsDownWhileRunningAndFailsOnceAtZero()
+	public void TimeTrialCountsDownWhileRunningAndFailsOnceAtZero()
 	{
 		GameplayScript game = Level(setup: () =>
 		{
@@ -102,7 +102,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J20_FailShowsTheImageThenTheWaitThenTheAdAndDialogAndPaysPoints()
+	public void FailShowsTheImageThenTheWaitThenTheAdAndDialogAndPaysPoints()
 	{
 		GameplayScript game = Level(setup: () =>
 		{
@@ -153,7 +153,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J21_CompletePaysPointsAndTheLevelBonusAndUnlocksTheNextLevel()
+	public void CompletePaysPointsAndTheLevelBonusAndUnlocksTheNextLevel()
 	{
 		GameplayScript game = Level("stunt3", () =>
 		{
@@ -188,7 +188,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J22_AFinishedVideoResumesPlay()
+	public void AFinishedVideoResumesPlay()
 	{
 		GameplayScript game = Level(setup: () => GameplayScript.isTime = true);
 		Host.Frame(121f);
@@ -211,7 +211,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J23_EndScreensRestartGoHomeOrGoOn()
+	public void EndScreensRestartGoHomeOrGoOn()
 	{
 		GameObject Dialog(bool complete)
 		{
@@ -245,7 +245,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void J24_ChallengeZonesOfferTheirLevelAndTheModeButtonLoadsIt()
+	public void ChallengeZonesOfferTheirLevelAndTheModeButtonLoadsIt()
 	{
 		ChallengeStartScript Zone(string tag)
 		{

@@ -7,7 +7,7 @@ using static Game;
 public class GarageTests
 {
 	[Fact]
-	public void J8_BrowsingMovesTheBusToTheShowcaseAndShowsItsLock()
+	public void BrowsingMovesTheBusToTheShowcaseAndShowsItsLock()
 	{
 		BusSelectionScriptNew garage = Garage();
 		Assert.True(garage.Bus1.activeSelf);
@@ -36,7 +36,7 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void J9_BuyingWithEnoughCashUnlocksAndDeducts()
+	public void BuyingWithEnoughCashUnlocksAndDeducts()
 	{
 		BusSelectionScriptNew garage = Garage(() => PlayerPrefs.SetInt("UserCash", 2000));
 		garage.rightButtonClicked();
@@ -81,7 +81,7 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void J10_SelectingAnOwnedBusShowsTheAdThenLoadsGamePlay()
+	public void SelectingAnOwnedBusShowsTheAdThenLoadsGamePlay()
 	{
 		BusSelectionScriptNew garage = Garage();
 		garage.rightButtonClicked();
@@ -101,7 +101,7 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void J11_VideoButtonShowsWhenReadyAndOnlyAFinishedVideoPays()
+	public void VideoButtonShowsWhenReadyAndOnlyAFinishedVideoPays()
 	{
 		BusSelectionScriptNew garage = Garage(() => PlayerPrefs.SetInt("UserCash", 1200));
 		Assert.True(garage.VideoButton.activeSelf);
@@ -124,7 +124,7 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void J12_APurchaseOnRecordUnlocksEveryBus()
+	public void APurchaseOnRecordUnlocksEveryBus()
 	{
 		BusSelectionScriptNew garage = Garage();
 		Assert.Equal(0, PlayerPrefs.GetInt("Bus2Status"));
@@ -136,7 +136,7 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void J13_BackReturnsToTheMainMenuWithTheOverlayHidden()
+	public void BackReturnsToTheMainMenuWithTheOverlayHidden()
 	{
 		BusSelectionScriptNew garage = Garage(() => BGScript.BGG = false);
 		garage.BackButtonClicked();

@@ -6,7 +6,7 @@ using static Game;
 public class MenuTests
 {
 	[Fact]
-	public void J1_StartShowsTheMainPanelResetsTheModeAndStartsAds()
+	public void StartShowsTheMainPanelResetsTheModeAndStartsAds()
 	{
 		MainMenuScriptNew menu = Menu(() =>
 		{
@@ -40,7 +40,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_MenuButtonsSwitchModeSelectionAndPanels()
+	public void MenuButtonsSwitchModeSelectionAndPanels()
 	{
 		MainMenuScriptNew menu = Menu();
 		menu.PlayButtonClicked();
@@ -63,7 +63,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_EscapeShowsTheRateDialogLikeAndLaterCloseItAfterASecond()
+	public void EscapeShowsTheRateDialogLikeAndLaterCloseItAfterASecond()
 	{
 		MainMenuScriptNew menu = Menu();
 		Host.PressKey(KeyCode.Escape);
@@ -87,7 +87,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_ExitDialogShowsAnAdFirstYesQuitsNoCloses()
+	public void ExitDialogShowsAnAdFirstYesQuitsNoCloses()
 	{
 		MainMenuScriptNew menu = Menu();
 		menu.QuitButtonClicked();
@@ -118,7 +118,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_SlideshowShowsOneImageAtATimeEverySixSeconds()
+	public void SlideshowShowsOneImageAtATimeEverySixSeconds()
 	{
 		Menu();
 		MainMenuAnimationScript slides = Find<MainMenuAnimationScript>();
@@ -132,7 +132,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_TapHidesTheOverlayAndSwapsTheSoundIcons()
+	public void TapHidesTheOverlayAndSwapsTheSoundIcons()
 	{
 		Menu(() => BGScript.BGG = false);
 		BGScript overlay = Find<BGScript>();
@@ -144,7 +144,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_MenuCameraEasesTowardTheMount()
+	public void MenuCameraEasesTowardTheMount()
 	{
 		Host.Reset();
 		MenuCamControl cam = Scenes.Add<MenuCamControl>("MenuCamera");

@@ -22,7 +22,7 @@ public class ParkingTests
 	}
 
 	[Fact]
-	public void J25_PickupParksOpensTheGateBoardsThreeAndDrivesOn()
+	public void PickupParksOpensTheGateBoardsThreeAndDrivesOn()
 	{
 		Level(setup: () => PlayerPrefs.SetInt("SelectedBus", 2));
 		ParkingPositionScript spot = Find<ParkingPositionScript>();
@@ -86,7 +86,7 @@ public class ParkingTests
 	}
 
 	[Fact]
-	public void J26_DropOffOpensTheDoorsLetsTwoOffAndShowsTheWarehouse()
+	public void DropOffOpensTheDoorsLetsTwoOffAndShowsTheWarehouse()
 	{
 		Level(setup: () => PlayerPrefs.SetInt("crash", 100));
 		FinalPositionScript spot = Find<ParkingPositionScript>().bus1FinalPosition.GetComponent<FinalPositionScript>();
@@ -120,7 +120,7 @@ public class ParkingTests
 	}
 
 	[Fact]
-	public void J27_ACheckpointStoresTheRespawnPoseAndHandsOnToTheNext()
+	public void ACheckpointStoresTheRespawnPoseAndHandsOnToTheNext()
 	{
 		Host.Reset();
 		Transform parent = Scenes.Obj("CheckPointParent").transform;

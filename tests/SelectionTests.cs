@@ -7,7 +7,7 @@ using static Game;
 public class SelectionTests
 {
 	[Fact]
-	public void J14_EnvironmentButtonSavesTheChoiceAndLoadsBusSelection()
+	public void EnvironmentButtonSavesTheChoiceAndLoadsBusSelection()
 	{
 		Load("Environment Selection");
 		EnvironmentHandler environments = Scenes.Add<EnvironmentHandler>("Environments");
@@ -19,7 +19,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void J15_LevelGridLocksShowsStarsAndPlaysOnlyUnlockedLevels()
+	public void LevelGridLocksShowsStarsAndPlaysOnlyUnlockedLevels()
 	{
 		Load("MainMenu", () =>
 		{
@@ -61,7 +61,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void J16_LevelScrollSavesTheLevelAndLoadsEnvironmentSelection()
+	public void LevelScrollSavesTheLevelAndLoadsEnvironmentSelection()
 	{
 		Load("MainMenu");
 		LevelSelectionScriptScroll scroll = Scenes.Add<LevelSelectionScriptScroll>("LevelScroll");

@@ -12,7 +12,7 @@ public class ShowcaseTests
 	}
 
 	[Fact]
-	public void J28_ShowcaseBusesTurnSpeedDegreesASecond()
+	public void ShowcaseBusesTurnSpeedDegreesASecond()
 	{
 		Host.Reset();
 		BusRotation aboutX = Scenes.Add<BusRotation>("Bus");
@@ -31,7 +31,7 @@ public class ShowcaseTests
 	}
 
 	[Fact]
-	public void J29_AClickOnAColliderPlacesTheTargetAboveTheHitPoint()
+	public void AClickOnAColliderPlacesTheTargetAboveTheHitPoint()
 	{
 		Host.Reset();
 		Camera cam = Scenes.Add<Camera>("Main Camera");
