@@ -19,7 +19,7 @@ public class CheckPoints : MonoBehaviour {
 		{
 			CheckPointParent.transform.GetChild(0).gameObject.SetActive(false);
 			// Unparenting the reached checkpoint shifts the next one to index 0.
-			CheckPointParent.transform.GetChild(0).gameObject.transform.parent = null;
+			CheckPointParent.transform.GetChild(0).parent = null;
 		}
 		// Skipped once the last checkpoint is detached, since GetChild(0) would throw on an empty
 		// parent.

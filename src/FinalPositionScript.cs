@@ -109,18 +109,18 @@ public class FinalPositionScript : MonoBehaviour {
 			item.GetComponent<Animator>().SetBool("open", true);
 		}
 		Characters.SetActive (true);
-		GameObject Periphery1 = GameObject.Find("Sitting1").gameObject;
-		GameObject Periphery2 = GameObject.Find("Sitting2").gameObject;
+		GameObject Periphery1 = GameObject.Find("Sitting1");
+		GameObject Periphery2 = GameObject.Find("Sitting2");
 		
 		// Hides three children of each seat group, presumably before passengers arrive; needs
 		// "Sitting1" and "Sitting2" in the scene.
-		Periphery1.transform.GetChild(0).transform.gameObject.SetActive(false);
-		Periphery1.transform.GetChild(1).transform.gameObject.SetActive(false);
-		Periphery1.transform.GetChild(2).transform.gameObject.SetActive(false);
+		Periphery1.transform.GetChild(0).gameObject.SetActive(false);
+		Periphery1.transform.GetChild(1).gameObject.SetActive(false);
+		Periphery1.transform.GetChild(2).gameObject.SetActive(false);
 		
-		Periphery2.transform.GetChild(0).transform.gameObject.SetActive(false);
-		Periphery2.transform.GetChild(1).transform.gameObject.SetActive(false);
-		Periphery2.transform.GetChild(2).transform.gameObject.SetActive(false);
+		Periphery2.transform.GetChild(0).gameObject.SetActive(false);
+		Periphery2.transform.GetChild(1).gameObject.SetActive(false);
+		Periphery2.transform.GetChild(2).gameObject.SetActive(false);
 		
 		
 		// Expects at least six children under Characters; each gets its spline path and walk
